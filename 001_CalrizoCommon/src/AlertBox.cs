@@ -45,6 +45,18 @@ namespace Calrizo.Common
 		private static int AlertCount;
 		#endregion
 		#region Private Methods
+		/* The first box sits in the bottom right corner of the primary screen's working area */
+		static AlertBox()
+		{
+			Rectangle area = Screen.PrimaryScreen.WorkingArea;
+			LEFT = area.Left;
+			TOP = area.Top;
+			DEFAULT_X = area.Right - NORMAL_WIDTH;
+			DEFAULT_Y = area.Bottom - NORMAL_HEIGHT;
+			CURRENT_X = DEFAULT_X;
+			CURRENT_Y = DEFAULT_Y;
+		}
+
 		/// <summary>
 		/// Constructs an Alert Box with no text or title
 		/// Shown for a default amount of time
@@ -203,7 +215,9 @@ namespace Calrizo.Common
 			this.result = false;
 			CountDown();
 
-			this.Close();
+			// While another box is shown modally, Mono disables this one and then ignores Close;
+			// a dialog result set on the box's own thread ends its ShowDialog all the same.
+			this.BeginInvoke(new MethodInvoker(delegate { this.DialogResult = DialogResult.Cancel; }));
 		}
 		#endregion
 

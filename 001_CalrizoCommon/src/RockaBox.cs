@@ -9,12 +9,18 @@ namespace Calrizo.Common
 	{
 		private const int FADE_DELAY = 300;	// millisecond
 
-		private readonly TimeSpan FADESTEP = new TimeSpan(0, 0, 0, 200, 0);
+		private readonly TimeSpan FADESTEP = new TimeSpan(0, 0, 0, 0, 200);
 
 		public double MAX_OPACITY = 1.0;
 
 		private int XDiff = -1;
 		private int YDiff = -1;
+
+		public RockaBox()
+		{
+			this.Load += new EventHandler(this.MainWindow_Loaded);
+			this.Closing += new CancelEventHandler(this.MainWindow_Closing);
+		}
 
 		private void fadeWait()
 		{
@@ -44,7 +50,7 @@ namespace Calrizo.Common
 			while(this.Opacity < MAX_OPACITY)///For each opacity change towards full opacity do the following:
 			{
 				fadeWait();
-				this.Opacity += 0.1;
+				this.Opacity = Math.Min(this.Opacity + 0.1, MAX_OPACITY);
 			}
 		}
 
