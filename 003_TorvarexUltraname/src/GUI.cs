@@ -379,6 +379,8 @@ namespace Torvarex.Ultraname
 		{
 			this.Enabled = false;
 			UltraName.workOrdered = true;
+			// Mono ignores Close on a disabled form; a dialog result ends ShowDialog all the same.
+			this.DialogResult = DialogResult.OK;
 			this.Close();
 		}
 
@@ -417,6 +419,9 @@ namespace Torvarex.Ultraname
 			UltraName.filesList.Sort();
 			
 			listBox_files.DataSource = null;
+			// Mono keeps the old list position once the list is empty and then throws; a new
+			// BindingContext forgets it.
+			listBox_files.BindingContext = new BindingContext();
 			listBox_files.DataSource = UltraName.filesList;
 			
 			this.Enabled = true;
