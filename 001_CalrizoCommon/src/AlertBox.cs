@@ -249,7 +249,7 @@ namespace Calrizo.Common
 			{
 				CURRENT_Y = DEFAULT_Y;
 				CURRENT_X -= NORMAL_WIDTH;
-				if(CURRENT_X<TOP) CURRENT_X = DEFAULT_X;
+				if(CURRENT_X<LEFT) CURRENT_X = DEFAULT_X;
 			}
 
 			Thread delay_state = new Thread(new ThreadStart(boxy.DelayedClose));
