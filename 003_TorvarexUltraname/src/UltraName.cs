@@ -213,11 +213,12 @@ namespace Torvarex.Ultraname
 					name += "." + ext;
 				}
 				string newFile = Path.Combine(Path.GetDirectoryName(file), name);
+				bool found = File.Exists(file);
 
-				if (!File.Exists(file) || File.Exists(newFile))
+				if (!found || File.Exists(newFile))
 				{
 					Console.WriteLine(UnicodeIcons.WarnNotice("Not renaming " + Path.GetFileName(file) + ": "
-						+ (File.Exists(file) ? name + " is taken" : "no such file")));
+						+ (found ? name + " is taken" : "no such file")));
 					require_enter = true;
 				}
 				else
