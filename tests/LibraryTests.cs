@@ -35,7 +35,10 @@ namespace Tests
 				opacity = box.Opacity;
 				box.Close();
 			});
+			// Touched from another thread, the box throws, as under a debugger on Windows.
+			Control.CheckForIllegalCrossThreadCalls = true;
 			MessageRockaBox.Show("Faded in", "Fade", MessageBoxButtons.OK, MessageBoxIcon.None);
+			Control.CheckForIllegalCrossThreadCalls = false;
 			Assert.AreEqual(0.8, opacity, 0.01);
 		}
 
@@ -50,7 +53,7 @@ namespace Tests
 		[Test]
 		public void SecondAlertOpensAboveTheFirst()
 		{
-			Thread first = new Thread(delegate() { AlertBox.Show("First", "Lower", TimeSpan.FromSeconds(6)); });
+			Thread first = new Thread(delegate() { AlertBox.Show("First", "Lower", TimeSpan.FromSeconds(8)); });
 			first.Start();
 			AlertBox lower = Forms.Find<AlertBox>("Lower");
 			int secondTop = 0, secondLeft = 0;
@@ -58,11 +61,19 @@ namespace Tests
 			{
 				secondTop = box.Top;
 				secondLeft = box.Left;
+				((Button)box.Controls["button_Red"]).PerformClick();
 			});
-			AlertBox.Show("Second", "Upper", TimeSpan.FromSeconds(3));
+			AlertBox.Show("Second", "Upper", TimeSpan.FromSeconds(4));
+			// Closed before its time, the second box is counted off once: once its time has run
+			// out, a third still opens above it.
+			Thread.Sleep(1500);
+			int thirdTop = 0;
+			Forms.WhenShown<AlertBox>("Third", delegate(AlertBox box) { thirdTop = box.Top; });
+			AlertBox.Show("Third", "Third", TimeSpan.FromSeconds(3));
 			first.Join();
 			Assert.AreEqual(lower.Left, secondLeft);
 			Assert.AreEqual(lower.Top - 154, secondTop);
+			Assert.AreEqual(secondTop - 154, thirdTop);
 		}
 
 		[Test]

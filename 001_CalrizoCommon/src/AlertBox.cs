@@ -211,13 +211,26 @@ namespace Calrizo.Common
 		public void DelayedClose()
 		{
 			Thread.Sleep(TimeShown);
-			
-			this.result = false;
-			CountDown();
 
-			// While another box is shown modally, Mono disables this one and then ignores Close;
-			// a dialog result set on the box's own thread ends its ShowDialog all the same.
-			this.BeginInvoke(new MethodInvoker(delegate { this.DialogResult = DialogResult.Cancel; }));
+			// Closed on its own thread, and only while shown: a box clicked closed is hidden and
+			// counted off already, or its window, which BeginInvoke needs, is gone. While another
+			// box is shown modally, Mono disables this one and then ignores Close; a dialog result
+			// ends its ShowDialog all the same.
+			try
+			{
+				this.BeginInvoke(new MethodInvoker(delegate
+				{
+					if (this.Visible)
+					{
+						this.result = false;
+						CountDown();
+						this.DialogResult = DialogResult.Cancel;
+					}
+				}));
+			}
+			catch (InvalidOperationException)
+			{
+			}
 		}
 		#endregion
 

@@ -69,7 +69,8 @@ namespace Calrizo.Common
 		public void DelayedFadeIn()
 		{
 			Thread.Sleep(RockaBox.FADE_DELAY);
-			fadeIn();
+			// The form fades in on its own thread, as it fades out.
+			this.BeginInvoke(new MethodInvoker(fadeIn));
 		}
 
 		protected void RockaBox_MouseDown(object sender, MouseEventArgs args)
