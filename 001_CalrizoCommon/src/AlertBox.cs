@@ -269,6 +269,7 @@ namespace Calrizo.Common
 			delay_state.Start();
 
 			boxy.ShowDialog();
+			boxy.Dispose();
 
 			return boxy.result;
 		}

@@ -344,6 +344,7 @@ namespace Calrizo.Common
 			if (isModal)
 			{
 				theRockaBox.ShowDialog();
+				theRockaBox.Dispose();
 			}
 			else
 			{
