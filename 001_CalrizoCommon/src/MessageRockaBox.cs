@@ -376,16 +376,16 @@ namespace Calrizo.Common
 					return DialogResult.OK;
 				case MessageBoxButtons.YesNo:
 					int theResult = Show(message, title, isModal, iconSelection, "No", "", "Yes");
-					// Only -1 counts as No, so a 0 from a window closed without a button, or shown
-					// non-modally, maps to Yes.
-					if (theResult == -1)
-						return DialogResult.No;
-					return DialogResult.Yes;
+					// Only 1 counts as Yes, so a 0 from a window closed without a button, or shown
+					// non-modally, maps to No.
+					if (theResult == 1)
+						return DialogResult.Yes;
+					return DialogResult.No;
 				case MessageBoxButtons.OKCancel:
 					theResult = Show(message, title, isModal, iconSelection, "Cancel", "", "OK");
-					if (theResult == -1)
-						return DialogResult.Cancel;
-					return DialogResult.OK;
+					if (theResult == 1)
+						return DialogResult.OK;
+					return DialogResult.Cancel;
 				case MessageBoxButtons.YesNoCancel:
 					theResult = Show(message, title, isModal, iconSelection, "No", "Cancel", "Yes");
 					if (theResult == -1)
@@ -395,9 +395,9 @@ namespace Calrizo.Common
 					return DialogResult.Yes;
 				case MessageBoxButtons.RetryCancel:
 					theResult = Show(message, title, isModal, iconSelection, "Cancel", "", "Retry");
-					if (theResult == -1)
-						return DialogResult.Cancel;
-					return DialogResult.Retry;
+					if (theResult == 1)
+						return DialogResult.Retry;
+					return DialogResult.Cancel;
 				case MessageBoxButtons.AbortRetryIgnore:
 					theResult = Show(message, title, isModal, iconSelection, "Abort", "Ignore", "Retry");
 					if (theResult == -1)
