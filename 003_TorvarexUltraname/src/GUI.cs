@@ -234,6 +234,7 @@ namespace Torvarex.Ultraname
 			// openFileDialog_selectFiles
 			// 
 			this.openFileDialog_selectFiles.Multiselect = true;
+			this.openFileDialog_selectFiles.RestoreDirectory = true;
 			this.openFileDialog_selectFiles.Title = "Select Files to be Renamed";
 			this.openFileDialog_selectFiles.ValidateNames = false;
 			// 
