@@ -122,7 +122,7 @@ namespace Tests
 				title = gui.Text;
 				gui.textBox_prefix.Text = "new";
 				gui.comboBox_prefixSeparator.Text = "-";
-				gui.testbox_extension.Text = "md";
+				gui.textBox_extension.Text = "md";
 				gui.button_go.PerformClick();
 			});
 			MethodInfo main = typeof(UltraName).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static);

@@ -16,12 +16,12 @@ namespace Torvarex.Ultraname
 		internal System.Windows.Forms.ListBox listBox_files;
 		internal System.Windows.Forms.TextBox textBox_prefix;
 		internal System.Windows.Forms.TextBox textBox_baseName;
-		internal System.Windows.Forms.TextBox testbox_extension;
+		internal System.Windows.Forms.TextBox textBox_extension;
 		internal System.Windows.Forms.CheckBox checkBox_addCount;
 		internal System.Windows.Forms.ComboBox comboBox_numDigits;
-		internal System.Windows.Forms.Label label1;
-		internal System.Windows.Forms.Label label2;
-		internal System.Windows.Forms.Label label3;
+		internal System.Windows.Forms.Label label_digitsClose;
+		internal System.Windows.Forms.Label label_digitsOpen;
+		internal System.Windows.Forms.Label label_extensionDot;
 		internal System.Windows.Forms.Button button_go;
 		internal System.Windows.Forms.Button button_addFiles;
 		internal System.Windows.Forms.OpenFileDialog openFileDialog_selectFiles;
@@ -78,14 +78,14 @@ namespace Torvarex.Ultraname
 			this.listBox_files = new System.Windows.Forms.ListBox();
 			this.textBox_prefix = new System.Windows.Forms.TextBox();
 			this.textBox_baseName = new System.Windows.Forms.TextBox();
-			this.testbox_extension = new System.Windows.Forms.TextBox();
+			this.textBox_extension = new System.Windows.Forms.TextBox();
 			this.checkBox_addCount = new System.Windows.Forms.CheckBox();
 			this.comboBox_numDigits = new System.Windows.Forms.ComboBox();
 			this.comboBox_prefixSeparator = new System.Windows.Forms.ComboBox();
 			this.comboBox_suffixSeparator = new System.Windows.Forms.ComboBox();
-			this.label1 = new System.Windows.Forms.Label();
-			this.label2 = new System.Windows.Forms.Label();
-			this.label3 = new System.Windows.Forms.Label();
+			this.label_digitsClose = new System.Windows.Forms.Label();
+			this.label_digitsOpen = new System.Windows.Forms.Label();
+			this.label_extensionDot = new System.Windows.Forms.Label();
 			this.button_go = new System.Windows.Forms.Button();
 			this.button_addFiles = new System.Windows.Forms.Button();
 			this.openFileDialog_selectFiles = new System.Windows.Forms.OpenFileDialog();
@@ -124,14 +124,14 @@ namespace Torvarex.Ultraname
 			this.textBox_baseName.Text = "";
 			this.toolTip1.SetToolTip(this.textBox_baseName, @"Changing this will change the base name that all files have.  If you leave it blank, the files will keep their original name (possibly with added prefix or suffix).  If you use this feature (by not leaving it blank) it will force the use of the count suffix.");
 			// 
-			// testbox_extension
+			// textBox_extension
 			// 
-			this.testbox_extension.Location = new System.Drawing.Point(568, 96);
-			this.testbox_extension.Name = "testbox_extension";
-			this.testbox_extension.Size = new System.Drawing.Size(24, 20);
-			this.testbox_extension.TabIndex = 80;
-			this.testbox_extension.Text = "";
-			this.toolTip1.SetToolTip(this.testbox_extension, "Change this to the three digit extension you want all files to have.  If you leave" +
+			this.textBox_extension.Location = new System.Drawing.Point(568, 96);
+			this.textBox_extension.Name = "textBox_extension";
+			this.textBox_extension.Size = new System.Drawing.Size(24, 20);
+			this.textBox_extension.TabIndex = 80;
+			this.textBox_extension.Text = "";
+			this.toolTip1.SetToolTip(this.textBox_extension, "Change this to the three digit extension you want all files to have.  If you leave" +
 				" it blank, the files will retain their original extension.");
 			// 
 			// checkBox_addCount
@@ -181,33 +181,33 @@ namespace Torvarex.Ultraname
 			this.comboBox_suffixSeparator.TabIndex = 50;
 			this.toolTip1.SetToolTip(this.comboBox_suffixSeparator, "Character to separate the basename from the count suffix.");
 			// 
-			// label1
+			// label_digitsClose
 			// 
-			this.label1.BackColor = System.Drawing.Color.Transparent;
-			this.label1.Location = new System.Drawing.Point(520, 96);
-			this.label1.Name = "label1";
-			this.label1.Size = new System.Drawing.Size(40, 23);
-			this.label1.TabIndex = 8;
-			this.label1.Text = "digits)";
+			this.label_digitsClose.BackColor = System.Drawing.Color.Transparent;
+			this.label_digitsClose.Location = new System.Drawing.Point(520, 96);
+			this.label_digitsClose.Name = "label_digitsClose";
+			this.label_digitsClose.Size = new System.Drawing.Size(40, 23);
+			this.label_digitsClose.TabIndex = 8;
+			this.label_digitsClose.Text = "digits)";
 			// 
-			// label2
+			// label_digitsOpen
 			// 
-			this.label2.BackColor = System.Drawing.Color.Transparent;
-			this.label2.Location = new System.Drawing.Point(472, 96);
-			this.label2.Name = "label2";
-			this.label2.Size = new System.Drawing.Size(8, 23);
-			this.label2.TabIndex = 9;
-			this.label2.Text = "(";
+			this.label_digitsOpen.BackColor = System.Drawing.Color.Transparent;
+			this.label_digitsOpen.Location = new System.Drawing.Point(472, 96);
+			this.label_digitsOpen.Name = "label_digitsOpen";
+			this.label_digitsOpen.Size = new System.Drawing.Size(8, 23);
+			this.label_digitsOpen.TabIndex = 9;
+			this.label_digitsOpen.Text = "(";
 			// 
-			// label3
+			// label_extensionDot
 			// 
-			this.label3.BackColor = System.Drawing.Color.Transparent;
-			this.label3.Font = new System.Drawing.Font("Arial Black", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
-			this.label3.Location = new System.Drawing.Point(552, 104);
-			this.label3.Name = "label3";
-			this.label3.Size = new System.Drawing.Size(8, 16);
-			this.label3.TabIndex = 10;
-			this.label3.Text = "·";
+			this.label_extensionDot.BackColor = System.Drawing.Color.Transparent;
+			this.label_extensionDot.Font = new System.Drawing.Font("Arial Black", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+			this.label_extensionDot.Location = new System.Drawing.Point(552, 104);
+			this.label_extensionDot.Name = "label_extensionDot";
+			this.label_extensionDot.Size = new System.Drawing.Size(8, 16);
+			this.label_extensionDot.TabIndex = 10;
+			this.label_extensionDot.Text = "·";
 			// 
 			// button_go
 			// 
@@ -300,14 +300,14 @@ namespace Torvarex.Ultraname
 			this.Controls.Add(this.checkBox_renameMore);
 			this.Controls.Add(this.button_addFiles);
 			this.Controls.Add(this.button_go);
-			this.Controls.Add(this.label3);
-			this.Controls.Add(this.label2);
-			this.Controls.Add(this.label1);
+			this.Controls.Add(this.label_extensionDot);
+			this.Controls.Add(this.label_digitsOpen);
+			this.Controls.Add(this.label_digitsClose);
 			this.Controls.Add(this.comboBox_suffixSeparator);
 			this.Controls.Add(this.comboBox_prefixSeparator);
 			this.Controls.Add(this.comboBox_numDigits);
 			this.Controls.Add(this.checkBox_addCount);
-			this.Controls.Add(this.testbox_extension);
+			this.Controls.Add(this.textBox_extension);
 			this.Controls.Add(this.textBox_baseName);
 			this.Controls.Add(this.textBox_prefix);
 			this.Controls.Add(this.listBox_files);

@@ -115,7 +115,7 @@ namespace Torvarex.Ultraname
 					gui.comboBox_suffixSeparator.Text = sufSep;
 					gui.checkBox_addCount.Checked = addCount;
 					gui.comboBox_numDigits.Text = digits > 0 ? digits.ToString() : "";
-					gui.testbox_extension.Text = extension;
+					gui.textBox_extension.Text = extension;
 					if (!REGISTERED)
 					{
 						gui.label_expirationDate.Text = "Expires " + expirationDate.ToShortDateString();
@@ -132,7 +132,7 @@ namespace Torvarex.Ultraname
 					sufSep = gui.comboBox_suffixSeparator.Text;
 					addCount = gui.checkBox_addCount.Checked;
 					int.TryParse(gui.comboBox_numDigits.Text, out digits);
-					extension = gui.testbox_extension.Text;
+					extension = gui.textBox_extension.Text;
 					rename(prefix, preSep, baseName, sufSep, addCount, digits, extension);
 					filesList.Clear();
 				} while (gui.checkBox_renameMore.Checked);
