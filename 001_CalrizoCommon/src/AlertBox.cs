@@ -82,11 +82,10 @@ namespace Calrizo.Common
 					break;
 			}
 
-			Assembly assembly = System.Reflection.Assembly.GetExecutingAssembly();
-			Image map = new Bitmap(assembly.GetManifestResourceStream("Common." + mapResource));
-			(map as Bitmap).MakeTransparent((map as Bitmap).GetPixel(0,0));
+			Bitmap map = new Bitmap(Assembly.GetExecutingAssembly().GetManifestResourceStream("Common." + mapResource));
+			map.MakeTransparent(map.GetPixel(0,0));
 			this.BackgroundImage = map;
-			this.TransparencyKey = (map as Bitmap).GetPixel(0,0);
+			this.TransparencyKey = map.GetPixel(0,0);
 			#endregion
 		}
 
@@ -265,8 +264,7 @@ namespace Calrizo.Common
 				if(CURRENT_X<LEFT) CURRENT_X = DEFAULT_X;
 			}
 
-			Thread delay_state = new Thread(new ThreadStart(boxy.DelayedClose));
-			delay_state.Start();
+			new Thread(new ThreadStart(boxy.DelayedClose)).Start();
 
 			boxy.ShowDialog();
 			boxy.Dispose();

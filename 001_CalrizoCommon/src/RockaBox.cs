@@ -62,8 +62,7 @@ namespace Calrizo.Common
 
 		protected void MainWindow_Loaded(object sender, EventArgs e)
 		{
-			Thread delay_state = new Thread(new ThreadStart(DelayedFadeIn));
-			delay_state.Start();
+			new Thread(new ThreadStart(DelayedFadeIn)).Start();
 		}
 
 		public void DelayedFadeIn()
