@@ -6,7 +6,8 @@ using System.Windows.Forms;
 namespace Calrizo.Common.Example
 {
 	/// <summary>
-	/// Does each job of the Calrizo.Common library from its arguments and prints what came back.
+	/// Calls each box and helper of the Calrizo.Common library from its arguments and prints
+	/// what came back.
 	/// </summary>
 	class Example
 	{
